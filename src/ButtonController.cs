@@ -139,9 +139,11 @@ public Button type;
 	
 	public void RateNowButton() 
 	{
+		RateMeDialog.Instance.RateNow();
 	}
 	public void RateLaterButton() 
 	{
+		RateMeDialog.Instance.RateLater();
 	}
 	
 	public void PurchaseButton() 

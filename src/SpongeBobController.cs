@@ -368,6 +368,7 @@ public class SpongeBobController : MonoBehaviour {
 								if(WordController.Instance.CheckingEOFWords())
 								{
 									PlayRightWord();
+									PlaygroundController.Instance.ScoreT.text = "SCORE:" + PlaygroundController.Instance.Score.ToString();
 									return;
 								}else {
 
