@@ -232,6 +232,7 @@ public class PlaygroundController : BaseController {
           
             if (Level > WordController.Instance.WordsList.Count)
             {
+            WordController.Instance.Release();
             GameOverFunk();
             }
             else {

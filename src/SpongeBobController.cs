@@ -402,7 +402,7 @@ public class SpongeBobController : MonoBehaviour {
 										SharkScript.Instance.Clock.GetComponent<Animator>().SetTrigger("Center");
 										
 
-										PlaygroundController.Instance.Score = PlaygroundController.Instance.Score + 15;
+										PlaygroundController.Instance.Score = PlaygroundController.Instance.Score + 10;
 
 										SharkScript.Instance.Adder.text = " +10";
 										SharkScript.Instance.ScoreAdd.SetTrigger("Add");

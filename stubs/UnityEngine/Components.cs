@@ -22,7 +22,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
 	}
@@ -57,19 +56,19 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying, isPaused;
+		public bool isPlaying;
 		public float playbackSpeed = 1;
 		public Renderer renderer = new Renderer();
 
-		public void Play() { isPlaying = true; isPaused = false; }
-		public void Stop() { isPlaying = isPaused = false; }
-		public void Pause() { isPaused = isPlaying; isPlaying = false; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
 	}
 
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 
 		internal Bounds Box
 		{
@@ -102,7 +101,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1;
 		public bool isPlaying;
 		bool paused;
 
@@ -138,7 +136,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 
 		public static Camera main { get { return EngineHost.Find<Camera>(); } }

@@ -68,8 +68,6 @@ namespace UnityEngine
 	// Finds a file by its path without extension under the Resources folder beside the program.
 	public static class Resources
 	{
-		public static Object Load(string path) { return Load<Object>(path); }
-
 		public static T Load<T>(string path) where T : Object
 		{
 			string full = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path);
@@ -77,10 +75,5 @@ namespace UnityEngine
 			bool found = Directory.Exists(dir) && Directory.GetFiles(dir).Any(f => System.IO.Path.GetFileNameWithoutExtension(f) == name);
 			return found && typeof(T).IsAssignableFrom(typeof(AudioClip)) ? (T)(Object)new AudioClip(name) : null;
 		}
-	}
-
-	public static class Debug
-	{
-		public static void Log(object message) { Console.WriteLine(message); }
 	}
 }
