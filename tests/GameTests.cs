@@ -130,7 +130,9 @@ public class GameTests
 	{
 		Level();
 		string first = W.CurrentWord;
+		Said();
 		Word();
+		Assert.Contains(first == "STAR" ? "NO WORD SOUND" : "[speaker] plays once " + first, Said());
 		Assert.True(P.WinScreen.activeInHierarchy);
 		Assert.Equal(2, P.Level);
 		Tap("NextWord");
