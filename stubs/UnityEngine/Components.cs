@@ -138,7 +138,10 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 5;
 
-		public static Camera main { get { return EngineHost.Find<Camera>(); } }
+		static Camera found;
+
+		// Looked up again only when the one found is gone, hidden or off.
+		public static Camera main { get { return found != null && found.enabled && found.gameObject.activeInHierarchy ? found : found = EngineHost.Find<Camera>(); } }
 
 		public float aspect { get { return Screen.width / (float)Screen.height; } }
 
