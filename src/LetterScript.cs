@@ -43,7 +43,7 @@ public class LetterScript : InputBase
 		}
 		else
 		{
-			NewPos.y = Random.Range(0, 2) == 0? GetScreen.left - 1f: GetScreen.right + 1f;
+			NewPos.y = Random.Range(0, 2) == 0? GetScreen.bottom - 1f: GetScreen.top + 1f;
 			NewPos.x = Random.Range(GetScreen.left - 1f,  GetScreen.right + 1f);
 		}
 		
@@ -96,7 +96,7 @@ public class LetterScript : InputBase
 		}
 		else
 		{
-			NewPos.y = Random.Range(0, 2) == 0? GetScreen.left - 1f: GetScreen.right + 1f;
+			NewPos.y = Random.Range(0, 2) == 0? GetScreen.bottom - 1f: GetScreen.top + 1f;
 			
 			NewPos.x = Random.Range(GetScreen.left - 1f,  GetScreen.right + 1f);
 		}
@@ -147,7 +147,7 @@ public class LetterScript : InputBase
 		}
 		else
 		{
-			NewPos.y = Random.Range(0, 2) == 0? GetScreen.left - 1f: GetScreen.right + 1f;
+			NewPos.y = Random.Range(0, 2) == 0? GetScreen.bottom - 1f: GetScreen.top + 1f;
 			
 			NewPos.x = Random.Range(GetScreen.left - 1f,  GetScreen.right + 1f);
 		}

@@ -197,6 +197,8 @@ public class PlaygroundController : BaseController {
         SharkScript.Instance.SetStartPos();
         SharkScript.Instance.SetClockOnGui();
         SharkScript.Instance.SetLife(50);
+        Score = 0;
+        ScoreT.text = "SCORE:"+Score.ToString();
         MiddleInit();
         SpongeBobController.Instance.dead = false;
         SpongeBobController.Instance.Reborn();

@@ -72,6 +72,9 @@ public class RateMeDialog : MonoBehaviour {
 		#if UNITY_ANDROID
 		Application.OpenURL ("market://details?id=" + package_name );
 		#endif
+		#if UNITY_IOS
+		Application.OpenURL ("https://itunes.apple.com/us/app/apple-store/id" + package_name );
+		#endif
 		EnableDialog (false);
 	}
 

@@ -128,7 +128,7 @@ public class SpongeBobController : MonoBehaviour {
 		jump_start_x = CurrentLet.x;
 		jump_target_x = Table.transform.position.x;
 		Vector2 p1 = new Vector2( CurrentLet.x, CurrentLet.y + 0.5f);
-		Vector2 p2 = new Vector2( Mathf.Abs(CurrentLet.x - GrillPosition.x) * 0.5f , GrillPosition.y + (CurrentLet.y - GrillPosition.y) / 3);
+		Vector2 p2 = new Vector2( GrillPosition.x + (CurrentLet.x - GrillPosition.x) * 0.5f , GrillPosition.y + (CurrentLet.y - GrillPosition.y) / 3);
 		Vector2 p3 = new Vector2( Table.transform.position.x, Table.transform.position.y + 1.7f);
 
 		jump_duration_down = 0.25f;

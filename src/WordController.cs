@@ -68,7 +68,7 @@ public class WordController : MonoBehaviour {
 		if (param) {
 			GEffects.ShowItem (Conveer, 0.3f, null, false);
 		} else {
-			GEffects.ShowItem (Conveer, 0.3f, null, false);
+			GEffects.FadeOut (Conveer, 0.3f, 0f);
 		}
 	}
 

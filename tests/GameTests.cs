@@ -101,7 +101,18 @@ public class GameTests
 	{
 		Level();
 		float bag = Sled.Presents.transform.localPosition.y;
-		Catch();
+		SpongeBobController elf = SpongeBobController.Instance;
+		Tap(W.CurrentLetter);
+		Assert.True(Until(() => elf.StartParabolicDown && elf.IsBobUp, 3));
+		float top = elf.transform.position.y, highest = top;
+		while (elf.StartParabolicDown)
+		{
+			Run(1f / 60);
+			highest = System.Math.Max(highest, elf.transform.position.y);
+		}
+		Assert.True(highest <= top, "the elf rises on the way down to " + highest);
+		Assert.Equal(elf.Table.transform.position.y + 1.7f, elf.transform.position.y, 0.5f);
+		Run(2);
 		Assert.Equal(15, P.Score);
 		Assert.Equal("SCORE:15", P.ScoreT.text);
 		Assert.Equal(1, W.CurrentLetterIndex);
@@ -178,8 +189,13 @@ public class GameTests
 		Assert.True(P.GameOver.transform.position.y < GetScreen.bottom);
 		Catch();
 		Assert.Equal(15, P.Score);
+		Tap("Pause");
+		Tap("Replay");
+		Assert.Equal(0, P.Score);
+		Assert.Equal("SCORE:0", P.ScoreT.text);
 
 		Assert.True(Until(GameOverShown, 90));
+		Assert.Equal(0, P.Stars.GetInteger("Stars"));
 		Tap("Menu");
 		Assert.Equal(GameManager.Scenes.Menu, Screen);
 		Assert.False(P.self.activeSelf);
