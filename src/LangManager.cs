@@ -37,8 +37,6 @@ public class LangManager : BaseController
 		
 		print ("Moving oUt");
 
-		float size = GetScreen.width / 7f * 0.5f;
-		
 		print("GetScreen.width=" + GetScreen.width  +
 			" first=" + GetScreen.left + GetScreen.width/7f);
 

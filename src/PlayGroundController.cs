@@ -120,8 +120,7 @@ public class PlaygroundController : BaseController {
 
     public void PreloadSounds(){
         for(int i = 0; i < WordController.Instance.WordsList.Count;i++){
-            string a = WordController.Instance.WordsList[i];
-            LanguageAudio.Instance.LoadSoundByName(SpongeBobController.Instance.Translate(a), true, "Words");
+            LanguageAudio.Instance.LoadSoundByName(SpongeBobController.Instance.Translate(WordController.Instance.WordsList[i]), true, "Words");
         }
     }
 

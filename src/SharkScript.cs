@@ -293,7 +293,7 @@ public class SharkScript : MonoBehaviour
                 Sled.GetComponent<SpriteRenderer>().sortingLayerName = "ForeGround";
                 this.gameObject.transform.localScale = new Vector3(SharkStates[1].x * StepScale, SharkStates[1].x, 1f);
                 this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, SantaBag.transform.position.y, this.gameObject.transform.position.z);
-                Sled.GetComponent<SpriteRenderer>().sortingOrder = (int)SantaBag.GetComponent<SpriteRenderer>().sortingOrder;
+                Sled.GetComponent<SpriteRenderer>().sortingOrder = SantaBag.GetComponent<SpriteRenderer>().sortingOrder;
             }
             SantaHand.GetComponent<SpriteRenderer>().sortingLayerName = Sled.GetComponent<SpriteRenderer>().sortingLayerName;
             SantaHand.GetComponent<SpriteRenderer>().sortingOrder = Sled.GetComponent<SpriteRenderer>().sortingOrder - 1;

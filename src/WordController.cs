@@ -95,7 +95,7 @@ public class WordController : MonoBehaviour {
 		HintWidth = 0 ;
 
 		for (int i = 0; i < LettersString.Count; i++) {
-			GameObject col = Instantiate (LetterOnTopPrefab) as GameObject;
+			GameObject col = Instantiate (LetterOnTopPrefab);
 			LettersOnTopOfScreen.Add (col);
 			col.transform.parent = LettersHint.transform;
 			SetSpriteByName (col, LettersString [i]);
@@ -211,7 +211,7 @@ public class WordController : MonoBehaviour {
 
 		for (int i = 0; i < AllLetters.Count; i++) {
 			if (AllLetters [i].name.Equals (CurrentLetter)) {
-				GameObject col = Instantiate (LetterPrefab) as GameObject;
+				GameObject col = Instantiate (LetterPrefab);
 				col.transform.parent = LetterPile.transform;
 		
 				col.transform.localPosition = Vector3.zero;
@@ -232,8 +232,8 @@ public class WordController : MonoBehaviour {
 		LetPos.y = 1;
 
 		for (int i = 0; i < 6; i++) {
-			if (!AllLettersShuffle [i].name.Equals (CurrentLetter.ToString())) {
-				GameObject col = Instantiate (LetterPrefab) as GameObject;
+			if (!AllLettersShuffle [i].name.Equals (CurrentLetter)) {
+				GameObject col = Instantiate (LetterPrefab);
 				col.transform.parent = LetterPile.transform;
 				col.transform.localPosition = Vector3.zero;
 				col.tag = "Letter";
