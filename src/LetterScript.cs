@@ -51,16 +51,16 @@ public class LetterScript : InputBase
 		// point, and only then runs _callback if one was given.
 		GEffects.Fade(gameObject, 2, 0, 1, delay, new Callback(delegate{
 
-			Callback by = new Callback(delegate{
-				Callback cc = new Callback(delegate{
+			Callback moveToPoint = new Callback(delegate{
+				Callback arrived = new Callback(delegate{
 					if(_callback != null)
 						_callback();
 				});
 				
-				GEffects.MoveTo(gameObject, 2, point.x, point.y, 0, null, cc);
+				GEffects.MoveTo(gameObject, 2, point.x, point.y, 0, null, arrived);
 			});
 
-			GEffects.Scale(gameObject, 2, 0.45f, 0.45f,  0, by);	
+			GEffects.Scale(gameObject, 2, 0.45f, 0.45f,  0, moveToPoint);	
 		}));
 	}
 	
@@ -101,7 +101,7 @@ public class LetterScript : InputBase
 			NewPos.x = Random.Range(GetScreen.left - 1f,  GetScreen.right + 1f);
 		}
 		
-		Callback cc = new Callback( delegate {
+		Callback driftAway = new Callback( delegate {
 			
 			gameObject.tag = "Untagged";
 			
@@ -109,7 +109,7 @@ public class LetterScript : InputBase
 		});
 		
 		
-		GEffects.Fade(gameObject, 2f, 1f, 0f, 0, cc, new Callback(delegate 
+		GEffects.Fade(gameObject, 2f, 1f, 0f, 0, driftAway, new Callback(delegate 
 		{
 			print("OnEnd");
 			// The letter is removed and checked only while the player character is alive, but
@@ -152,7 +152,7 @@ public class LetterScript : InputBase
 			NewPos.x = Random.Range(GetScreen.left - 1f,  GetScreen.right + 1f);
 		}
 		
-		Callback cc = new Callback( delegate {
+		Callback driftAway = new Callback( delegate {
 			
 			gameObject.tag = "Untagged";
 			
@@ -160,7 +160,7 @@ public class LetterScript : InputBase
 		});
 		
 		
-		GEffects.Fade(gameObject, 2f, 1f, 0f, 0, cc, new Callback(delegate 
+		GEffects.Fade(gameObject, 2f, 1f, 0f, 0, driftAway, new Callback(delegate 
 		{
 			print("OnEnd");
 			

@@ -128,9 +128,9 @@ public class PlaygroundController : BaseController {
     public void PreloadSoundsPhrases(){
         string Folder = "FRAZES";
         for(int i = 0; i <Phrases.Length ;i++){
-            string a = Phrases[i];
-            print(Folder+" "+a);
-            LanguageAudio.Instance.LoadSoundByName(a, true, Folder);
+            string phrase = Phrases[i];
+            print(Folder+" "+phrase);
+            LanguageAudio.Instance.LoadSoundByName(phrase, true, Folder);
         }
     }
 
@@ -265,10 +265,10 @@ public class PlaygroundController : BaseController {
         WinScreen.SetActive(true);
         Interface.SetActive(false);
         AudioController.PlaySound(WinGift, new Vector3());
-        Callback GameOverf = () => {
+        Callback NextLevel = () => {
             Level++;
         };
-        GEffects.MoveTo(Playground, 3f, 0f, -8, 0f, null , GameOverf);
+        GEffects.MoveTo(Playground, 3f, 0f, -8, 0f, null , NextLevel);
         print("YOU WIN!!!");
 
     }
@@ -325,9 +325,9 @@ public class PlaygroundController : BaseController {
 		}
 
 		for(int i = 0; i < WordController.Instance.LettersOnScreen.Count;i++){
-			GameObject a = WordController.Instance.LettersOnScreen[i];
-			if(a != null){
-				GEffects.PauseTransition(a.GetComponent<LetterScript>().gameObject, param);
+			GameObject letter = WordController.Instance.LettersOnScreen[i];
+			if(letter != null){
+				GEffects.PauseTransition(letter.GetComponent<LetterScript>().gameObject, param);
 			}
 		}
         if (param)
@@ -434,10 +434,10 @@ public class PlaygroundController : BaseController {
 
             for (int i = 0; i < WordController.Instance.LettersOnScreen.Count; i++)
             {
-                GameObject a = WordController.Instance.LettersOnScreen[i];
-                if (a != null)
+                GameObject letter = WordController.Instance.LettersOnScreen[i];
+                if (letter != null)
                 {
-                    a.GetComponent<CloudLevitateScr>().Process();
+                    letter.GetComponent<CloudLevitateScr>().Process();
                 }
             }
         }

@@ -27,10 +27,10 @@ public class SharkLevitateSc : MonoBehaviour
     {
         time += Time.deltaTime;
 
-        float z1 = Mathf.Sin(time) * factor1.x + Mathf.Sin(time) * factor1.y;
-        float z2 = Mathf.Cos(time) * factor2.x + Mathf.Cos(time) * factor2.y;
+        float x1 = Mathf.Sin(time) * factor1.x + Mathf.Sin(time) * factor1.y;
+        float y1 = Mathf.Cos(time) * factor2.x + Mathf.Cos(time) * factor2.y;
 
-        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x + (z1 / divForse), gameObject.transform.localPosition.y + (z2 / divForse), gameObject.transform.localPosition.z);
+        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x + (x1 / divForse), gameObject.transform.localPosition.y + (y1 / divForse), gameObject.transform.localPosition.z);
     }
 	
 }

@@ -31,7 +31,7 @@ public class SharkScript : MonoBehaviour
     public Animator Santa;
     public UnityEngine.UI.Text Adder;
     public UnityEngine.UI.Text WinnerText;
-    bool genereteTmp;
+    bool canTurn;
     public bool IsMovingLeft = false;
     float HalfShark;
     private UnityEngine.UI.Image LifeImage;
@@ -186,7 +186,7 @@ public class SharkScript : MonoBehaviour
         StepY = 0f;
         SharkStates.Add(new Vector3(0.5F, 2f, 0F)); // x z, y init, z layer state 0
         SharkStates.Add(new Vector3(1f, -4.2F, 11)); // x z, y init, z layer state 1
-        genereteTmp = true;
+        canTurn = true;
         HalfShark = Sled.GetComponent<SpriteRenderer>().bounds.size.x * .5F;
         LifeImage = LifeGuI.GetComponent<UnityEngine.UI.Image>();
         hungerLife = GetLifeAmount();
@@ -264,7 +264,7 @@ public class SharkScript : MonoBehaviour
     void VectorChosse(bool value)
     {
 
-        if (genereteTmp)
+        if (canTurn)
         {
             StepScale = value ? 1 : -1;
             IsMovingLeft = value;
@@ -272,8 +272,8 @@ public class SharkScript : MonoBehaviour
             StepX = Mathf.Abs(StepX) * StepScale;
             if (SantaBagbool == false)
             {
-                int tmp = UnityEngine.Random.Range(0, 2);
-                if (tmp == 0)
+                int state = UnityEngine.Random.Range(0, 2);
+                if (state == 0)
                 {
                     Sled.GetComponent<SpriteRenderer>().sortingLayerName = "Default";
                     StartCoroutine(SantaWawe(false));
@@ -283,9 +283,9 @@ public class SharkScript : MonoBehaviour
                     Sled.GetComponent<SpriteRenderer>().sortingLayerName = "ForeGround";
                     StartCoroutine(SantaWawe(true));
                 }
-                this.gameObject.transform.localScale = new Vector3(SharkStates[tmp].x * StepScale, SharkStates[tmp].x, 1f);
-                this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, SharkStates[tmp].y, this.gameObject.transform.position.z);
-                Sled.GetComponent<SpriteRenderer>().sortingOrder = (int)SharkStates[tmp].z;
+                this.gameObject.transform.localScale = new Vector3(SharkStates[state].x * StepScale, SharkStates[state].x, 1f);
+                this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, SharkStates[state].y, this.gameObject.transform.position.z);
+                Sled.GetComponent<SpriteRenderer>().sortingOrder = (int)SharkStates[state].z;
 
             }
             else
@@ -299,7 +299,7 @@ public class SharkScript : MonoBehaviour
             SantaHand.GetComponent<SpriteRenderer>().sortingOrder = Sled.GetComponent<SpriteRenderer>().sortingOrder - 1;
             SantaMouse.GetComponent<SpriteRenderer>().sortingLayerName = Sled.GetComponent<SpriteRenderer>().sortingLayerName;
             SantaMouse.GetComponent<SpriteRenderer>().sortingOrder = Sled.GetComponent<SpriteRenderer>().sortingOrder + 1;
-            genereteTmp = false;
+            canTurn = false;
 
         }
 
@@ -326,7 +326,7 @@ public class SharkScript : MonoBehaviour
             {
                 if (this.gameObject.transform.position.x > -1f & this.gameObject.transform.position.x < 1f)
                 {
-                    genereteTmp = true;
+                    canTurn = true;
                 }
 
                 if (this.gameObject.transform.position.x - HalfShark * 2f > GetScreen.right)

@@ -328,11 +328,11 @@ public class SpongeBobController : MonoBehaviour {
 			WordController.Instance.HideLettersPile();
 		}
 
-		Callback surp = () => 
+		Callback makeGift = () => 
 		{
 			gameObject.GetComponent<Animator>().SetTrigger("Make");
 		};
-		GEffects.Fade(PlaygroundController.Instance.Background, 0.5f, 1f, 1f, 0f, surp, () => 
+		GEffects.Fade(PlaygroundController.Instance.Background, 0.5f, 1f, 1f, 0f, makeGift, () => 
 						{
 							for(int i = BurgerObj.transform.childCount - 1; i >= 0; i--)
 							{

@@ -95,30 +95,30 @@ public class WordController : MonoBehaviour {
 		HintWidth = 0 ;
 
 		for (int i = 0; i < LettersString.Count; i++) {
-			GameObject col = Instantiate (LetterOnTopPrefab);
-			LettersOnTopOfScreen.Add (col);
-			col.transform.parent = LettersHint.transform;
-			SetSpriteByName (col, LettersString [i]);
-			HintWidth = HintWidth + col.GetComponent<SpriteRenderer> ().bounds.size.x;
+			GameObject letter = Instantiate (LetterOnTopPrefab);
+			LettersOnTopOfScreen.Add (letter);
+			letter.transform.parent = LettersHint.transform;
+			SetSpriteByName (letter, LettersString [i]);
+			HintWidth = HintWidth + letter.GetComponent<SpriteRenderer> ().bounds.size.x;
 		}
 
-		float scale = LetterOnTopPrefab.GetComponent<SpriteRenderer> ().bounds.size.x*0.2f;
+		float spacing = LetterOnTopPrefab.GetComponent<SpriteRenderer> ().bounds.size.x*0.2f;
 
-		HintWidth = HintWidth + (LettersOnTopOfScreen.Count - 1) * scale;
+		HintWidth = HintWidth + (LettersOnTopOfScreen.Count - 1) * spacing;
 
-		Vector3 temp = new Vector3(-HintWidth * 0.5f, 0, 0);
+		Vector3 pos = new Vector3(-HintWidth * 0.5f, 0, 0);
 
 		for (int i = 0; i < LettersOnTopOfScreen.Count; i++) {
-			float height = LettersOnTopOfScreen [i].GetComponent<SpriteRenderer> ().bounds.size.x * 0.5f;
-			float x = temp.x + height;
-			temp = new Vector3 (x, temp.y, temp.z);
-			LettersOnTopOfScreen [i].transform.localPosition = temp;
-			x = temp.x + height + scale;
-			temp = new Vector3 (x, temp.y, temp.z);
+			float halfWidth = LettersOnTopOfScreen [i].GetComponent<SpriteRenderer> ().bounds.size.x * 0.5f;
+			float x = pos.x + halfWidth;
+			pos = new Vector3 (x, pos.y, pos.z);
+			LettersOnTopOfScreen [i].transform.localPosition = pos;
+			x = pos.x + halfWidth + spacing;
+			pos = new Vector3 (x, pos.y, pos.z);
 		}
 
 		RectTransform imagerect = ImageCanvas.GetComponent<RectTransform> ();
-		imagerect.sizeDelta = new Vector2 ((HintWidth*100f)+scale*400f, imagerect.sizeDelta.y);
+		imagerect.sizeDelta = new Vector2 ((HintWidth*100f)+spacing*400f, imagerect.sizeDelta.y);
 		LettersHint.transform.position = new Vector3 (ImageCanvas.transform.position.x, ImageCanvas.transform.position.y, ImageCanvas.transform.position.z);
 
 		for (int i = 0; i < LettersOnTopOfScreen.Count; i++) {
@@ -211,14 +211,14 @@ public class WordController : MonoBehaviour {
 
 		for (int i = 0; i < AllLetters.Count; i++) {
 			if (AllLetters [i].name.Equals (CurrentLetter)) {
-				GameObject col = Instantiate (LetterPrefab);
-				col.transform.parent = LetterPile.transform;
+				GameObject letter = Instantiate (LetterPrefab);
+				letter.transform.parent = LetterPile.transform;
 		
-				col.transform.localPosition = Vector3.zero;
-				col.tag = "Letter";
-				LettersOnScreen.Add (col);
+				letter.transform.localPosition = Vector3.zero;
+				letter.tag = "Letter";
+				LettersOnScreen.Add (letter);
 				index++;
-				col.name = index.ToString ();
+				letter.name = index.ToString ();
 				SpritesOnScreen.Add (AllLetters [i]);
 			}
 		}
@@ -233,13 +233,13 @@ public class WordController : MonoBehaviour {
 
 		for (int i = 0; i < 6; i++) {
 			if (!AllLettersShuffle [i].name.Equals (CurrentLetter)) {
-				GameObject col = Instantiate (LetterPrefab);
-				col.transform.parent = LetterPile.transform;
-				col.transform.localPosition = Vector3.zero;
-				col.tag = "Letter";
-				LettersOnScreen.Add (col);
+				GameObject letter = Instantiate (LetterPrefab);
+				letter.transform.parent = LetterPile.transform;
+				letter.transform.localPosition = Vector3.zero;
+				letter.tag = "Letter";
+				LettersOnScreen.Add (letter);
 					index++;
-					col.name = index.ToString ();
+					letter.name = index.ToString ();
 				SpritesOnScreen.Add (AllLettersShuffle [i]);
 			} else {
 				print ("ELSE WORCKED - 6 elements");
